@@ -80,7 +80,7 @@ namespace RTDataManager
                 times.Add(p.Time);
                 vals.Add(p.Value);
             }
-            return Points(col, Double.MinValue, Double.MaxValue).Any();
+            return _points.Any(p => Of(p, col));
         }
 
         public DataTable GetDynamicDataTable(TGSColumnIndex col, double start, double end)
@@ -104,8 +104,13 @@ namespace RTDataManager
         // The column's points with start <= time <= end, in time order.
         private IEnumerable<Point> Points(TGSColumnIndex col, double start, double end)
         {
-            return _points.Where(p => p.Col.WellName == col.WellName && p.Col.TableName == col.TableName && p.Col.Name == col.Name
-                && p.Time >= start && p.Time <= end).OrderBy(p => p.Time);
+            return _points.Where(p => Of(p, col) && p.Time >= start && p.Time <= end).OrderBy(p => p.Time);
+        }
+
+        // Whether the point is of the column, matched on WellName, TableName and Name.
+        private static bool Of(Point p, TGSColumnIndex col)
+        {
+            return p.Col.WellName == col.WellName && p.Col.TableName == col.TableName && p.Col.Name == col.Name;
         }
     }
 }
