@@ -92,9 +92,9 @@ namespace RTDataProject
 
             // Unlike GetCurveDataTable, this checks the column name against the table's column
             // list.
-            TGSColumnIndex tcols = RTManager.Instance.GetTableCols(tableIndex).FirstOrDefault(d=>d.Name == curveName);
+            TGSColumnIndex col = RTManager.Instance.GetTableCols(tableIndex).FirstOrDefault(d=>d.Name == curveName);
 
-            return tcols != null && RTManager.Instance.GetDynamicData(tcols, times, vals, Double.MinValue, Double.MaxValue);
+            return col != null && RTManager.Instance.GetDynamicData(col, times, vals, Double.MinValue, Double.MaxValue);
         }
 
         /// <summary>
